@@ -117,7 +117,7 @@ namespace FirmaDigital.Models
                     request.AddParameter(key, nvc[key]);
                 }
 
-                RestResponse response = client.Execute(request);
+                IRestResponse response = client.Execute(request);
                 retorno = response.Content;
             }
             catch (Exception ex)
@@ -142,7 +142,7 @@ namespace FirmaDigital.Models
                 request.Method = method;
                 request.AddFile("CertificadoSinValidar", file);
 
-                RestResponse response = client.Execute(request);
+                IRestResponse response = client.Execute(request);
                 retorno = response.Content;
                 // Side effect: the raw reply is kept in VarSession.InfoCer for later use. It is
                 // not updated when the call throws.

@@ -15,8 +15,8 @@ namespace FirmaDigital.Models
         public static string FIRMA_NOMBRE_RUTA = "Firmadoc v3";
         public static string FIRMA_TEMP = "Temp";
         public static string FIRMA_TEMP_XML = "Temp.xml";
-        public static string FIRMA_APP_JSON = "https://firmas.example/update/app.txt";
-        public static string FIRMA_MSI = "https://firmas.example/FirmadocInstaller.msi";
+        public static string FIRMA_APP_JSON = System.Environment.GetEnvironmentVariable("FIRMADOC_FIRMA_APP_JSON") ?? "https://firmas.example/update/app.txt";
+        public static string FIRMA_MSI = System.Environment.GetEnvironmentVariable("FIRMADOC_FIRMA_MSI") ?? "https://firmas.example/FirmadocInstaller.msi";
         public static string FIRMA_ARCHIVO_VERSION = "firmadocInstaller.msi";
 
         public static string CER_URL = "https://servicios.example/servicios/firmaElectronica/verificaCertificadoDigital";
@@ -30,8 +30,8 @@ namespace FirmaDigital.Models
         public static string JWT_ID = "<JWT_ID>";
         public static string JWT_URL = "https://firmas.example/firmadoc";
         public static string JWT_URL_NOTIFICACION = "https://firmas.example/notificacion";
-        public static string WEB_API_DB = "https://firmas.example/WFirmaSQL/api/";
-        public static string WEB_API_NOTIFICACION = "https://firmas.example/WFirmaNotificacion/api/";
+        public static string WEB_API_DB = System.Environment.GetEnvironmentVariable("FIRMADOC_WEB_API_DB") ?? "https://firmas.example/WFirmaSQL/api/";
+        public static string WEB_API_NOTIFICACION = System.Environment.GetEnvironmentVariable("FIRMADOC_WEB_API_NOTIFICACION") ?? "https://firmas.example/WFirmaNotificacion/api/";
 
     }
 }

@@ -88,7 +88,7 @@ namespace FirmaDigital.Views
             // 
             // imgAviso
             // 
-            imgAviso.Image = Resources.aviso_128px;
+            imgAviso.Image = Properties.Resources.aviso_128px;
             imgAviso.Location = new Point(12, 12);
             imgAviso.Name = "imgAviso";
             imgAviso.Size = new Size(128, 128);

@@ -90,7 +90,7 @@ namespace FirmaDigital.Views
             btnGuardarArchivo.BackColor = Color.White;
             btnGuardarArchivo.Cursor = Cursors.Hand;
             resources.ApplyResources(btnGuardarArchivo, "btnGuardarArchivo");
-            btnGuardarArchivo.Image = Resources.guardar_24px;
+            btnGuardarArchivo.Image = Properties.Resources.guardar_24px;
             btnGuardarArchivo.Name = "btnGuardarArchivo";
             btnGuardarArchivo.UseVisualStyleBackColor = false;
             btnGuardarArchivo.Click += btnGuardarArchivo_Click;

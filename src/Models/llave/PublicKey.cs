@@ -4,7 +4,7 @@ using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Security.Certificates;
 using Org.BouncyCastle.X509;
-using FirmaDigital.Exceptions;
+using KeyException = FirmaDigital.Exceptions.KeyException;
 using System.IO;
 using FirmaDigital.Models.JsonConsult.cer;
 using System.Linq;
