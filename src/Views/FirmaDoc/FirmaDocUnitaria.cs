@@ -88,7 +88,7 @@ namespace FirmaDigital.Views.FirmaDoc
                             new PdfTemporal(
                                 oFilePdf.SafeFileNames[i],
                                 oFilePdf.FileNames[i],
-                                oFilePdf.FileNames[i].Replace(@"\" + oFilePdf.SafeFileNames[i], "")
+                                Path.GetDirectoryName(oFilePdf.FileNames[i])
                             )
                         );
                     }
