@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FirmaDigital.Controllers;
+using FirmaDigital.Models;
+using FirmaDigital.Models.llave;
+using Xunit;
+
+namespace Firmadoc.Tests
+{
+    /// <summary>Firma unitaria and the certificate check, through FirmaController and FirmasPDF.</summary>
+    public class FirmaControllerTests
+    {
+        private readonly string carpeta = Entorno.Carpeta();
+        private readonly FirmaController controller = new FirmaController();
+
+        private void Firmar(string usuario, params string[] pdfs) =>
+            controller.GenerarPrimeraFirma(pdfs.Select(p => new ArchivoPdf(Path.GetFileName(p), Path.GetDirectoryName(p))).ToList(),
+                Entorno.Cer(usuario), Entorno.Key(usuario), Entorno.Password, false);
+
+        [Fact]
+        public void FirmaUnitaria_FirmaVariosPdfYUnaFirmaPosteriorDejaValidasLasAnteriores()
+        {
+            string uno = Entorno.NuevoPdf(carpeta, "uno.pdf"), dos = Entorno.NuevoPdf(carpeta, "dos.pdf");
+
+            Firmar("ana.lopez", uno, dos);
+            Firmar("jose.hernandez", uno);
+
+            FirmasPDF firmas = new FirmasPDF(uno);
+            Assert.Equal(new[] { "ANA MARIA LOPEZ GARCIA", "JOSE LUIS HERNANDEZ MARTINEZ" }, firmas.Estatus.Select(f => f.AtrCer.Name));
+            Assert.False(firmas.ComprobarError());
+            Assert.True(firmas.FirmadoPorFirmadoc);
+            Assert.True(firmas.ContieneFirma("LOGA800115MDFPRN09", "LOGA800115K21"));
+            EstatusFirma ana = firmas.Estatus[0];
+            Assert.Equal(new PublicKey(Entorno.Cer("ana.lopez")).Cer.SerialNumber.ToString(), ana.AtrCer.SerialNumber);
+            Assert.False(string.IsNullOrEmpty(ana.AtrCer.CnEmisor));
+            Assert.True(ana.AtrCer.ValidoFinal > DateTime.Now);
+            Assert.StartsWith("Firmadoc v3.", ana.AtrSig.Reason);
+            Assert.False(ana.IsVisible);
+            Assert.True(new FirmasPDF(dos).validaContieneFirma(new PublicKey(Entorno.Cer("ana.lopez"))));
+            Assert.False(new FirmasPDF(dos).validaContieneFirma(new PublicKey(Entorno.Cer("jose.hernandez"))));
+        }
+
+        [Fact]
+        public void FirmaUnitaria_ContrasenaIncorrecta_NoFirma()
+        {
+            string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf");
+
+            var error = Assert.Throws<Org.BouncyCastle.Security.KeyException>(() =>
+                controller.GenerarPrimeraFirma(new List<ArchivoPdf> { new ArchivoPdf("uno.pdf", carpeta) }, Entorno.Cer("ana.lopez"), Entorno.Key("ana.lopez"), "otra", false));
+
+            Assert.Contains("contraseña de la llave privada no es correcta", error.Message);
+            Assert.False(new FirmasPDF(pdf).Firmado);
+        }
+
+        [Fact]
+        public void FirmaUnitaria_MismoFirmanteDosVeces_ElCampoFirmadoSeRechaza()
+        {
+            string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf");
+            Firmar("ana.lopez", pdf);
+
+            Assert.Throws<ArgumentException>(() => Firmar("ana.lopez", pdf));
+            Assert.Single(new FirmasPDF(pdf).Estatus);
+        }
+
+        [Fact]
+        public void FirmasPDF_DocumentoAlterado_ReportaErrorDeIntegridad()
+        {
+            string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf");
+            Firmar("ana.lopez", pdf);
+            byte[] bytes = File.ReadAllBytes(pdf);
+            int texto = IndexOf(bytes, "/Producer");
+            bytes[texto + 1] = (byte)'p';
+            File.WriteAllBytes(pdf, bytes);
+
+            FirmasPDF firmas = new FirmasPDF(pdf);
+
+            Assert.True(firmas.Firmado);
+            Assert.True(firmas.ComprobarError());
+        }
+
+        [Fact]
+        public void VerificarCer_ValidoSeRegistraYVencidoSeRechazaConElMotivo()
+        {
+            Assert.Equal(1, controller.verificarCer(Entorno.Cer("ana.lopez")).Estado.categoria.CodigoCategoria);
+
+            var error = Assert.Throws<FirmaDigital.Exceptions.KeyException>(() => controller.verificarCer(Entorno.Cer("carlos.sanchez-expirado")));
+
+            Assert.Contains("expiró", error.Message);
+        }
+
+        private static int IndexOf(byte[] bytes, string texto)
+        {
+            byte[] buscado = System.Text.Encoding.ASCII.GetBytes(texto);
+            for (int i = 0; i <= bytes.Length - buscado.Length; i++)
+                if (buscado.Select((b, j) => bytes[i + j] == b).All(x => x))
+                    return i;
+            throw new InvalidOperationException(texto + " no está en el PDF");
+        }
+    }
+}
