@@ -101,7 +101,7 @@ namespace Firmadoc.Tests
                 Assert.Equal(2, firmantes.Rows.Count);
                 Assert.Equal("JOSE LUIS HERNANDEZ MARTINEZ", firmantes.Rows[1].Cells[1].Value);
                 Assert.Equal("Sí", firmantes.Rows[0].Cells[2].Value);
-                Assert.Equal(1, ((TreeView)detalles.Controls.Find("tvFirmantesPdf", true).Single()).Nodes.Count);
+                Assert.Single(((TreeView)detalles.Controls.Find("tvFirmantesPdf", true).Single()).Nodes);
 
                 Assert.StartsWith("MENSAJE ENVIADO", detalles.cancelarFlujo());
             }
