@@ -43,6 +43,42 @@ namespace Firmadoc.Tests
         }
 
         [Fact]
+        public void FechaFirma_EsLaHoraEnQueSeFirmo()
+        {
+            string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf");
+            DateTime antes = DateTime.Now;
+            Firmar("ana.lopez", pdf);
+            DateTime despues = DateTime.Now;
+            // A date that does not parse reads as the time of reading, past despues.
+            System.Threading.Thread.Sleep(1100);
+
+            Assert.InRange(new FirmasPDF(pdf).Estatus.Single().AtrSig.FechaFirma, antes.AddSeconds(-1), despues);
+        }
+
+        [Fact]
+        public void FirmasPDF_FirmaDeOtroProgramaSinRazonNiLugar_CuentaComoFirmadoPorOtros()
+        {
+            string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf"), firmado = Path.Combine(carpeta, "otro.pdf");
+            using (var salida = new FileStream(firmado, FileMode.Create))
+            {
+                // iTextSharp's own signing writes no /Reason or /Location when none is given.
+                var stamper = iTextSharp.text.pdf.PdfStamper.CreateSignature(new iTextSharp.text.pdf.PdfReader(pdf), salida, '\0', null, true);
+                stamper.SignatureAppearance.SetCrypto(new PrivateKey(Entorno.Key("jose.hernandez"), Entorno.Password).Parameters,
+                    new[] { new PublicKey(Entorno.Cer("jose.hernandez")).Cer }, null, iTextSharp.text.pdf.PdfSignatureAppearance.WincerSigned);
+                stamper.SignatureAppearance.SetVisibleSignature(new iTextSharp.text.Rectangle(0, 0, 0, 0), 1, "OtroPrograma");
+                stamper.Close();
+            }
+
+            FirmasPDF firmas = new FirmasPDF(firmado);
+
+            Assert.True(firmas.Firmado);
+            Assert.False(firmas.ComprobarError());
+            Assert.False(firmas.FirmadoPorFirmadoc);
+            Assert.Equal("JOSE LUIS HERNANDEZ MARTINEZ", firmas.Estatus.Single().AtrCer.Name);
+            Assert.Equal(string.Empty, firmas.Estatus.Single().AtrSig.Reason);
+        }
+
+        [Fact]
         public void FirmaUnitaria_ContrasenaIncorrecta_NoFirma()
         {
             string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf");

@@ -27,16 +27,16 @@ namespace FirmaDigital.Models.llave
         }
         public AtributoSignature(PdfDictionary pd, String cadena):this()
         {
-            // Reason, Location and M are read outside the try, so only the date parse is allowed
-            // to fail quietly.
-            reason = pd.Get(PdfName.Reason).ToString();
-            location = pd.Get(PdfName.Location).ToString();
-            fechaMov = pd.Get(PdfName.M).ToString();
+            // A missing Reason, Location or M stays the empty text from this(); only the date
+            // parse is allowed to fail quietly.
+            reason = pd.Get(PdfName.Reason)?.ToString() ?? reason;
+            location = pd.Get(PdfName.Location)?.ToString() ?? location;
+            fechaMov = pd.Get(PdfName.M)?.ToString() ?? fechaMov;
             try { 
-                // The M value is expected as "D:yyyyMMddHHmmss-…". The text after ':' is cut at
-                // '-'. A '+' or 'Z' offset leaves extra characters, the parse fails, and
-                // FechaFirma keeps DateTime.Now from this().
-                fechaFirma = DateTime.ParseExact(fechaMov.Split(':')[1].Split('-')[0].Trim(), "yyyyMMddHHmmss", null);
+                // The M value is expected as "D:yyyyMMddHHmmss" and an offset ("-06'00'",
+                // "+00'00'" or "Z"). The text after ':' is cut at the offset; a value that still
+                // does not parse leaves FechaFirma at DateTime.Now from this().
+                fechaFirma = DateTime.ParseExact(fechaMov.Split(':')[1].Split('-', '+', 'Z')[0].Trim(), "yyyyMMddHHmmss", null);
             }
             catch{
             }
