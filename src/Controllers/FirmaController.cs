@@ -72,8 +72,9 @@ namespace FirmaDigital.Controllers
         }
 
         /// <summary>
-        /// The turn of a signer in a flow: locks the document, signs its current version, uploads
-        /// it, marks the registration signed and notifies whoever comes next.
+        /// The turn of a signer in a flow: locks the document once it holds no signature of the
+        /// signer, signs its current version, uploads it, marks the registration signed and
+        /// notifies whoever comes next.
         /// </summary>
         public void GenerarFirma(int idDocumento, FirmanteOrden firmanteOrden, string directorio, string cer, string key, string password)
         {
@@ -86,7 +87,6 @@ namespace FirmaDigital.Controllers
             DocEstatusBloqueo bloqueo = db.ComprobarEstatusBloqueo(idDocumento);
             if (!bloqueo.DocLibre && !bloqueo.LiberarPorTiempo)
                 throw new KeyException("Otro firmante está firmando este documento. Vuelva a intentarlo en unos minutos.");
-            db.BloquearDoc(idDocumento);
 
             Documento documento = db.GetDocumento(idDocumento);
             string carpeta = directorio.TrimEnd('\\', '/');
@@ -99,6 +99,7 @@ namespace FirmaDigital.Controllers
                 File.WriteAllBytes(actual, documento.DocumentoValido);
                 if (new FirmasPDF(actual).validaContieneFirma(publicKey))
                     throw new Exception("#FIRMA_DUPLICADA");
+                db.BloquearDoc(idDocumento);
 
                 firmar(actual, firmado, publicKey, privateKey);
                 if (db.EditPdf(idDocumento, original, firmado) == 0)

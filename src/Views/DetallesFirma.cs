@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using FirmaDigital.Exceptions;
 using FirmaDigital.Models.JsonConsult;
 using FirmaDigital.Models.JsonConsult.doc;
 using FirmaDigital.Models.WebApi;
@@ -47,7 +48,8 @@ namespace FirmaDigital.Views
         /// </summary>
         public string cancelarFlujo()
         {
-            WFirmaDoc.CancelarDoc(idDocumento);
+            if (WFirmaDoc.CancelarDoc(idDocumento) == 0)
+                throw new KeyException("El flujo no se pudo cancelar: ya concluyó, ya fue cancelado o no está disponible.");
             return new NotificacionWebApiClient().EnviarCancelacion(idDocumento);
         }
 

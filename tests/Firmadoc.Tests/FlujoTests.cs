@@ -59,6 +59,7 @@ namespace Firmadoc.Tests
 
             Assert.Equal("#FIRMA_DUPLICADA", error.Message);
             Assert.Equal(1, new DBWebApiClient().GetDocumento(id).ConteoFirmas);
+            Assert.True(new DBWebApiClient().ComprobarEstatusBloqueo(id).DocLibre);
         }
 
         [Fact]
@@ -108,6 +109,22 @@ namespace Firmadoc.Tests
 
             Assert.Equal(1002, new DBWebApiClient().GetDocumento(id).IdEstatusDoc);
             Assert.Contains(Entorno.Avisos(id), a => a.Tipo == "EnviarCancelacion" && a.Para.Contains("jose.hernandez@firmas.example"));
+        }
+
+        [Fact]
+        public void DetallesFirma_CancelarUnFlujoConcluido_FallaSinAvisar()
+        {
+            int id = Entorno.NuevoFlujo(1001, carpeta);
+            FirmarTurno("ana.lopez", id, 0);
+            FirmarTurno("jose.hernandez", id, 1);
+            string pdf = Path.Combine(carpeta, "detalle.pdf");
+            File.WriteAllBytes(pdf, new DBWebApiClient().GetDocumentoDisponible(id).Archivo);
+
+            using (var detalles = new DetallesFirma(pdf, id, Entorno.Ana, true))
+                Assert.Throws<KeyException>(() => detalles.cancelarFlujo());
+
+            Assert.Equal(1003, new DBWebApiClient().GetDocumento(id).IdEstatusDoc);
+            Assert.DoesNotContain(Entorno.Avisos(id), a => a.Tipo == "EnviarCancelacion");
         }
 
         [Fact]
