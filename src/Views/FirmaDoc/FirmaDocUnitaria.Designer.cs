@@ -230,11 +230,11 @@ namespace FirmaDigital.Views.FirmaDoc
             this.colNombre.DefaultCellStyle = dataGridViewCellStyle5;
             this.colNombre.FillWeight = 73.2868F;
             this.colNombre.HeaderText = "NOMBRE";
-            this.colNombre.LinkColor = System.Drawing.Color.Empty;
+            this.colNombre.LinkColor = System.Drawing.Color.Black;
             this.colNombre.Name = "colNombre";
             this.colNombre.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.colNombre.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.colNombre.VisitedLinkColor = System.Drawing.Color.Empty;
+            this.colNombre.VisitedLinkColor = System.Drawing.Color.Black;
             // 
             // colRuta
             // 

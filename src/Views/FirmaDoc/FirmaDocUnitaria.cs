@@ -108,6 +108,7 @@ namespace FirmaDigital.Views.FirmaDoc
             try
             {
                 CargaShow();
+                gvFirmaUnitaria.EndEdit();
                 List<ArchivoPdf> archivosPdf = new List<ArchivoPdf>();
                 for (int i = 0; i < gvFirmaUnitaria.Rows.Count; i++)
                 {
@@ -370,9 +371,9 @@ namespace FirmaDigital.Views.FirmaDoc
             {
 
                 VariablesTemp var = ArchivosTemp.temp(nameFolderTemp, nameTempXml);
-                PublicKey publicKey = new PublicKey(var.Certificado);
                 if (File.Exists(var.Certificado) && File.Exists(var.ClavePrivada))
                 {
+                    PublicKey publicKey = new PublicKey(var.Certificado);
                     // Only documents that read without error and do not yet hold the user's
                     // signature are kept. Signed, broken and missing files all drop out when the
                     // list is replaced below.
