@@ -36,6 +36,8 @@ namespace FirmaDigital.Views.Master
                 nameFolderTemp = ArchivosTemp.GenerarDirectorioTemp();
                 var temps = ArchivosTemp.temp(nameFolderTemp, nameTempXml);
                 WFirmaDoc = new DBWebApiClient();
+                // Mono's ShowDialog disables every open form, the screen embedded here too: enable it again.
+                Load += (s, e) => { if (FmActivo != null) FmActivo.Enabled = true; };
                 if (!File.Exists(temps.Certificado) || !File.Exists(temps.ClavePrivada))
                 {
                     DesplegarVentana(new FirmaDocConfiguracion(lblFirmante, btnNotificacion, btnMenuUnitaria, btnMenuMultiple),
