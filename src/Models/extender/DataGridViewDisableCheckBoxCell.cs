@@ -64,6 +64,8 @@ namespace FirmaDigital.Models.extender
             if (enabledValue)
             {
                 CheckState checkState = CheckState.Unchecked;
+                // Mono passes the value from before the click for the current cell; draw the edited value.
+                formattedValue = GetEditedFormattedValue(rowIndex, DataGridViewDataErrorContexts.Formatting);
 
                 // Null and unrecognized values draw unchecked. Indeterminate CheckState also draws
                 // unchecked, because only Checked is tested below.

@@ -108,7 +108,6 @@ namespace FirmaDigital.Views.FirmaDoc
             try
             {
                 CargaShow();
-                gvFirmaUnitaria.EndEdit();
                 List<ArchivoPdf> archivosPdf = new List<ArchivoPdf>();
                 for (int i = 0; i < gvFirmaUnitaria.Rows.Count; i++)
                 {
