@@ -12,8 +12,8 @@ namespace FirmaDigital.Models
     class DBInfoRequest
     {
         /// <summary>
-        /// The timeout is in milliseconds. On any exception, the exception message is returned in
-        /// place of the response body, so callers always get a string.
+        /// The timeout is in milliseconds. A request that fails (no connection, a timeout or an
+        /// error status) throws to the caller; only the server's body comes back as the string.
         /// </summary>
         public string Send<T>(string url, T objectRequest, string token, string method, int time)
         {
@@ -45,9 +45,9 @@ namespace FirmaDigital.Models
                     response = streamReader.ReadToEnd();
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {                
-                response = ex.Message;
+                throw;
             }
             
             return response;
@@ -83,9 +83,9 @@ namespace FirmaDigital.Models
                     response = streamReader.ReadToEnd();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                response = ex.Message;
+                throw;
             }
 
             return response;

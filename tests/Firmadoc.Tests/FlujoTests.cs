@@ -89,6 +89,20 @@ namespace Firmadoc.Tests
         }
 
         [Fact]
+        public void FirmaMultiple_UnTokenQueNoSeObtuvoSePideDeNuevo()
+        {
+            var url = typeof(DBWebApiClient).GetField("url", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            string servidor = (string)url.GetValue(null);
+            VarSession.TokenDB = null;
+            // The back-end does not answer when the session's first client asks for its token.
+            url.SetValue(null, "http://127.0.0.1:9/WFirmaSQL/api/");
+            try { new DBWebApiClient(); }
+            finally { url.SetValue(null, servidor); }
+
+            Assert.Equal("JOSE LUIS HERNANDEZ MARTINEZ", new DBWebApiClient().GetFirmanteDocumentoId(Entorno.Jose).FirmanteInfo.DisplayName);
+        }
+
+        [Fact]
         public void DetallesFirma_ListaFirmantesYElCreadorCancela()
         {
             int id = Entorno.NuevoFlujo(1000, carpeta);

@@ -38,7 +38,7 @@ namespace FirmaDigital.Models.WebApi
             db = new DBInfoRequest();
 
             // The token is requested only once per session. Later instances reuse the string
-            // stored in VarSession, so a stale or failed token is not refreshed here.
+            // stored in VarSession, so a stale token is not refreshed here.
             if (string.IsNullOrEmpty(VarSession.TokenDB))
             {
                 TokenJson json = new TokenJson()
@@ -50,11 +50,15 @@ namespace FirmaDigital.Models.WebApi
                     url = urlToken
                 };
 
-                // The token request is sent with an empty token. Whatever text comes back is
-                // stored as the token, even if it is an error body.
-                string respuesta = db.Send(url + "Token", json, "", "POST");
+                // The token request is sent with an empty token. A failed request stores nothing,
+                // so the next instance asks again.
+                try
+                {
+                    string respuesta = db.Send(url + "Token", json, "", "POST");
 
-                VarSession.TokenDB = respuesta;
+                    VarSession.TokenDB = respuesta;
+                }
+                catch (Exception) { }
             }
 
         }
@@ -529,7 +533,7 @@ namespace FirmaDigital.Models.WebApi
                 switch (responseResult.StatusCode)
                 {
                     case HttpStatusCode.InternalServerError:
-                        Console.WriteLine("Error al obtener el firmante: "+ responseResult.Content.ToString());
+                        Console.WriteLine("Error al obtener el firmante: "+ responseResult.Content.ReadAsStringAsync().Result);
                         // A 500 always gives the same "obtener firmante" message, whatever
                         // operation peticionServidor names.
                         throw new Exception("Error en el servicio al intentar obtener el firmante");
@@ -557,15 +561,14 @@ namespace FirmaDigital.Models.WebApi
                 var parteErrores = cadena.Split(new[] { '(', ')' }, StringSplitOptions.RemoveEmptyEntries);
                 if(parteErrores.Length > 1)
                 {
-                    // A status given by name, such as "InternalServerError", fails int.TryParse,
-                    // so the original exception is rethrown. Only numeric codes are mapped.
-                    if (int.TryParse(parteErrores[1], out var statusCode) && Enum.IsDefined(typeof(HttpStatusCode), statusCode))
+                    // The status may be given by name, such as "InternalServerError", or by
+                    // number; any other text rethrows the original exception.
+                    if (Enum.TryParse(parteErrores[1], out HttpStatusCode httpStatusCode) && Enum.IsDefined(typeof(HttpStatusCode), httpStatusCode))
                     {
-                        var httpStatusCode = (HttpStatusCode)statusCode;
                         var resultado = new HttpResponseMessage()
                         {
                             StatusCode = httpStatusCode,
-                            Content = new StringContent(parteErrores[2], Encoding.UTF8)
+                            Content = new StringContent(parteErrores.Length > 2 ? parteErrores[2] : string.Empty, Encoding.UTF8)
                         };
 
                         return resultado;

@@ -36,9 +36,14 @@ namespace FirmaDigital.Models.WebApi
                 };
 
                 // The token request uses the notification JWT URL setting, not the database one.
-                string respuesta = db.Send(url + "Token", json, "", "POST");
+                // A failed request stores nothing, so the next instance asks again.
+                try
+                {
+                    string respuesta = db.Send(url + "Token", json, "", "POST");
 
-                VarSession.TokenNotificacion = respuesta;
+                    VarSession.TokenNotificacion = respuesta;
+                }
+                catch (Exception) { }
             }
         }
 
