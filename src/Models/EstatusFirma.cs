@@ -15,6 +15,7 @@ namespace FirmaDigital.Models
         private bool isVisible;
         private AtributoCertificado atrCer;
         private AtributoSignature atrSig;
+        private Org.BouncyCastle.X509.X509Certificate certificado;
 
         /// <summary>
         /// IsVisible is left false, and the certificate and signature attributes start as empty
@@ -58,5 +59,9 @@ namespace FirmaDigital.Models
         public AtributoCertificado AtrCer { get => atrCer; set => atrCer = value; }
         public AtributoSignature AtrSig { get => atrSig; set => atrSig = value; }
         public bool IsVisible { get => isVisible; set => isVisible = value; }
+        /// <summary>
+        /// The signing certificate; null when the signature failed its integrity check.
+        /// </summary>
+        public Org.BouncyCastle.X509.X509Certificate Certificado { get => certificado; set => certificado = value; }
     }
 }

@@ -30,11 +30,12 @@ namespace FirmaDigital.Models
         public FirmasPDF(String src)
             : this()
         {
+            iText.Kernel.Pdf.PdfReader reader = null;
             try
             {
                 FileInfo file = new FileInfo(src);
 
-                iText.Kernel.Pdf.PdfReader reader = new iText.Kernel.Pdf.PdfReader(file);
+                reader = new iText.Kernel.Pdf.PdfReader(file);
                 iText.Kernel.Pdf.PdfDocument pdfDoc = new iText.Kernel.Pdf.PdfDocument(reader);
 
                 iText.Signatures.SignatureUtil signatureUtil = new iText.Signatures.SignatureUtil(pdfDoc);
@@ -77,6 +78,7 @@ namespace FirmaDigital.Models
                             certificate.NotBefore,
                             certificate.NotAfter);
                         estat.AtrSig = new AtributoSignature(SignatureDictionary, name);
+                        estat.Certificado = certificate;
                     }
 
                     estatus.Add(estat);
@@ -86,8 +88,9 @@ namespace FirmaDigital.Models
             }
             catch (Exception  e)
             {
-                // Any failure while reading, including a damaged PDF, comes out as a KeyException
-                // with the cause inside.
+                // Any failure while reading, including a damaged PDF, closes the file and comes out
+                // as a KeyException with the cause inside.
+                reader?.Close();
                 throw new KeyException("Error al comprobar las firmas de un documento.", e);
             }
         }

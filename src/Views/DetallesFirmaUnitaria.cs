@@ -2,6 +2,9 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using FirmaDigital.Models;
+using FirmaDigital.Models.JsonConsult.cer;
+using FirmaDigital.Models.WebApi;
+using Org.BouncyCastle.X509;
 
 namespace FirmaDigital.Views
 {
@@ -32,10 +35,29 @@ namespace FirmaDigital.Views
                 cer.Nodes.Add("OU: " + firma.AtrCer.OuEmisor);
                 cer.Nodes.Add("O: " + firma.AtrCer.OEmisor);
 
-                if (firma.AtrSig.Reason.Contains("Firmadoc v3")) cer.Nodes.Add("La identidad del firmante era válida al momento de la firma.");
+                if (firma.AtrSig.Reason.Contains("Firmadoc v3") && identidadVerificada(firma)) cer.Nodes.Add("La identidad del firmante era válida al momento de la firma.");
 
                 sig.Nodes.Add("Fecha en que se firmó: " + firma.AtrSig.FechaFirma.ToString("dd/MM/yyyy HH:mm:ss"));
                 sig.Nodes.Add("Firmado con firmadoc: " + (firma.AtrSig.Reason.Contains("Firmadoc v3") ? firma.AtrSig.Reason : "NO"));
+            }
+        }
+
+        /// <summary>
+        /// The reason alone can be written by anyone: the identity holds only when the issuing CA
+        /// that the back-end keeps for the certificate's serial signed it, and the signature falls
+        /// within the certificate's validity.
+        /// </summary>
+        private static bool identidadVerificada(EstatusFirma firma)
+        {
+            try
+            {
+                Certificado emisor = new DBWebApiClient().RutaCertificacion(firma.AtrCer.SerialNumber).Single(c => c.IdTipoTitularCertificado == 2);
+                firma.Certificado.Verify(new X509CertificateParser().ReadCertificate(emisor.ArchivoPEM).GetPublicKey());
+                return firma.Certificado.IsValid(firma.AtrSig.FechaFirma);
+            }
+            catch (Exception)
+            {
+                return false;
             }
         }
     }

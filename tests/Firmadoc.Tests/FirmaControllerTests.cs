@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using FirmaDigital.Controllers;
 using FirmaDigital.Models;
 using FirmaDigital.Models.llave;
+using FirmaDigital.Views;
 using Xunit;
 
 namespace Firmadoc.Tests
@@ -55,19 +57,26 @@ namespace Firmadoc.Tests
             Assert.InRange(new FirmasPDF(pdf).Estatus.Single().AtrSig.FechaFirma, antes.AddSeconds(-1), despues);
         }
 
-        [Fact]
-        public void FirmasPDF_FirmaDeOtroProgramaSinRazonNiLugar_CuentaComoFirmadoPorOtros()
+        /// <summary>Signs a copy of pdf with iTextSharp's own signing, which writes no /Reason or /Location when none is given.</summary>
+        private string FirmarConOtroPrograma(string pdf, string usuario, string razon)
         {
-            string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf"), firmado = Path.Combine(carpeta, "otro.pdf");
+            string firmado = Path.Combine(carpeta, "otro.pdf");
             using (var salida = new FileStream(firmado, FileMode.Create))
             {
-                // iTextSharp's own signing writes no /Reason or /Location when none is given.
                 var stamper = iTextSharp.text.pdf.PdfStamper.CreateSignature(new iTextSharp.text.pdf.PdfReader(pdf), salida, '\0', null, true);
-                stamper.SignatureAppearance.SetCrypto(new PrivateKey(Entorno.Key("jose.hernandez"), Entorno.Password).Parameters,
-                    new[] { new PublicKey(Entorno.Cer("jose.hernandez")).Cer }, null, iTextSharp.text.pdf.PdfSignatureAppearance.WincerSigned);
+                stamper.SignatureAppearance.SetCrypto(new PrivateKey(Entorno.Key(usuario), Entorno.Password).Parameters,
+                    new[] { new PublicKey(Entorno.Cer(usuario)).Cer }, null, iTextSharp.text.pdf.PdfSignatureAppearance.WincerSigned);
+                stamper.SignatureAppearance.Reason = razon;
                 stamper.SignatureAppearance.SetVisibleSignature(new iTextSharp.text.Rectangle(0, 0, 0, 0), 1, "OtroPrograma");
                 stamper.Close();
             }
+            return firmado;
+        }
+
+        [Fact]
+        public void FirmasPDF_FirmaDeOtroProgramaSinRazonNiLugar_CuentaComoFirmadoPorOtros()
+        {
+            string firmado = FirmarConOtroPrograma(Entorno.NuevoPdf(carpeta, "uno.pdf"), "jose.hernandez", null);
 
             FirmasPDF firmas = new FirmasPDF(firmado);
 
@@ -76,6 +85,39 @@ namespace Firmadoc.Tests
             Assert.False(firmas.FirmadoPorFirmadoc);
             Assert.Equal("JOSE LUIS HERNANDEZ MARTINEZ", firmas.Estatus.Single().AtrCer.Name);
             Assert.Equal(string.Empty, firmas.Estatus.Single().AtrSig.Reason);
+        }
+
+        [Fact]
+        public void DetallesFirmaUnitaria_LaRazonDeFirmadocNoBastaParaDarPorValidaLaIdentidad()
+        {
+            const string identidad = "La identidad del firmante era válida al momento de la firma.";
+            string propia = Entorno.NuevoPdf(carpeta, "propia.pdf");
+            Firmar("ana.lopez", propia);
+            // desconocido's certificate was not issued by the back-end's CA.
+            string forjada = FirmarConOtroPrograma(Entorno.NuevoPdf(carpeta, "uno.pdf"), "desconocido", "Firmadoc v3.0.0");
+
+            Assert.Contains(identidad, NodosDeDetalles(propia));
+            Assert.DoesNotContain(identidad, NodosDeDetalles(forjada));
+            Assert.Contains("Firmado con firmadoc: Firmadoc v3.0.0", NodosDeDetalles(forjada));
+        }
+
+        private static List<string> NodosDeDetalles(string pdf)
+        {
+            using (var detalles = new DetallesFirmaUnitaria(pdf, 0))
+                return ((TreeView)detalles.Controls.Find("tvFirmantesPdf", true).Single()).Nodes.Cast<TreeNode>()
+                    .SelectMany(f => f.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).ToList();
+        }
+
+        [Fact]
+        public void FirmaUnitaria_CertificadoYLlaveAbiertosSoloParaLeer_Firma()
+        {
+            string pdf = Entorno.NuevoPdf(carpeta, "uno.pdf");
+            // Another program that reads them lets others open them for reading only.
+            using (new FileStream(Entorno.Cer("ana.lopez"), FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (new FileStream(Entorno.Key("ana.lopez"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                Firmar("ana.lopez", pdf);
+
+            Assert.True(new FirmasPDF(pdf).Firmado);
         }
 
         [Fact]

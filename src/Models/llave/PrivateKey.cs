@@ -108,7 +108,7 @@ namespace FirmaDigital.Models.llave
                 throw new Org.BouncyCastle.Security.KeyException("La ubicación del archivo de la llave privada es incorrecta.");
             try
             {
-                Stream stmKeyBits = new FileStream(f, FileMode.Open);
+                Stream stmKeyBits = new FileStream(f, FileMode.Open, FileAccess.Read);
                 // The length is cast to int, so the whole file is read into one array with a
                 // single Read call.
                 int iArrayLength = (int)stmKeyBits.Length;
@@ -400,12 +400,14 @@ namespace FirmaDigital.Models.llave
                 RSAParameters rsaParams = new RSAParameters();
                 rsaParams.Modulus = MODULUS;
                 rsaParams.Exponent = E;
-                rsaParams.D = D;
-                rsaParams.P = P;
-                rsaParams.Q = Q;
-                rsaParams.DP = DP;
-                rsaParams.DQ = DQ;
-                rsaParams.InverseQ = IQ;
+                // ImportParameters wants D as long as the modulus and the CRT values half as long;
+                // GetIntegerSize drops every leading zero byte, so these get theirs back.
+                rsaParams.D = RellenarCeros(D, MODULUS.Length);
+                rsaParams.P = RellenarCeros(P, (MODULUS.Length + 1) / 2);
+                rsaParams.Q = RellenarCeros(Q, (MODULUS.Length + 1) / 2);
+                rsaParams.DP = RellenarCeros(DP, (MODULUS.Length + 1) / 2);
+                rsaParams.DQ = RellenarCeros(DQ, (MODULUS.Length + 1) / 2);
+                rsaParams.InverseQ = RellenarCeros(IQ, (MODULUS.Length + 1) / 2);
                 rsa.ImportParameters(rsaParams);
                 return rsa;
             }
@@ -416,6 +418,18 @@ namespace FirmaDigital.Models.llave
             {
                 binr.Close();
             }
+        }
+
+        /// <summary>
+        /// Left-pads a big-endian value with zero bytes up to tamano; a longer one is kept as is.
+        /// </summary>
+        private static byte[] RellenarCeros(byte[] valor, int tamano)
+        {
+            if (valor.Length >= tamano)
+                return valor;
+            byte[] relleno = new byte[tamano];
+            Buffer.BlockCopy(valor, 0, relleno, tamano - valor.Length, valor.Length);
+            return relleno;
         }
 
         /// <summary>
@@ -516,7 +530,7 @@ namespace FirmaDigital.Models.llave
             }
 
             // Leading zero bytes are consumed and subtracted. Length 81 with a leading 00 returns
-            // 128, which keeps arrays at the sizes ImportParameters expects.
+            // 128; DecodeRSAPrivateKey pads the values back to the sizes ImportParameters expects.
             while (binr.ReadByte() == 0x00)
             {	//Skipping de 0s
 

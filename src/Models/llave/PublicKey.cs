@@ -89,7 +89,7 @@ namespace FirmaDigital.Models.llave
             try
             {
 
-                Stream file = new FileStream(f, FileMode.Open);
+                Stream file = new FileStream(f, FileMode.Open, FileAccess.Read);
 
                 // The length is cast to int, so this assumes the file is smaller than 2 GB.
                 int byteSize = (int)file.Length;
