@@ -78,13 +78,13 @@ namespace FirmaDigital.Views.FirmaDoc
         }
 
         /// <summary>
-        /// Hides the dialog without disposing it, and does nothing if none was ever shown.
+        /// Closes the dialog, which disposes it, and does nothing if none was ever shown.
         /// </summary>
         public void CargaHide()
         {
             if (carga != null)
             {
-                carga.Hide();
+                carga.Close();
             }
         }
 
@@ -437,8 +437,8 @@ namespace FirmaDigital.Views.FirmaDoc
                                 System.IO.File.WriteAllBytes(tempPdfNura, responseFile.Archivo);
                                 try
                                 {
-                                    VisualizarPDF visualizador = new VisualizarPDF(gvFirmaMultiple.Rows[indiceFila].Cells["colNombre"].Value.ToString(), tempPdfNura, true);
-                                    visualizador.ShowDialog();
+                                    using (VisualizarPDF visualizador = new VisualizarPDF(gvFirmaMultiple.Rows[indiceFila].Cells["colNombre"].Value.ToString(), tempPdfNura, true))
+                                        visualizador.ShowDialog();
                                 }
                                 catch (Exception ex5)
                                 {
@@ -490,12 +490,14 @@ namespace FirmaDigital.Views.FirmaDoc
                                 {
                                     // The last argument is true when the row's display name equals
                                     // the creator, compared after ToLower.
-                                    DetallesFirma detalle = new DetallesFirma(tempPdfNura, (int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value, (int)gvFirmaMultiple.Rows[indiceFila].Cells["ColEmployeeId"].Value, gvFirmaMultiple.Rows[indiceFila].Cells["colDisplay"].Value.ToString().ToLower().Equals(gvFirmaMultiple.Rows[indiceFila].Cells["colCreador"].Value.ToString().ToLower()));
-                                    detalle.ShowDialog();
-                                    // The list is reloaded only when the details dialog closes
-                                    // with OK.
-                                    if (detalle.DialogResult == DialogResult.OK)
-                                        cargarArhivos();
+                                    using (DetallesFirma detalle = new DetallesFirma(tempPdfNura, (int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value, (int)gvFirmaMultiple.Rows[indiceFila].Cells["ColEmployeeId"].Value, gvFirmaMultiple.Rows[indiceFila].Cells["colDisplay"].Value.ToString().ToLower().Equals(gvFirmaMultiple.Rows[indiceFila].Cells["colCreador"].Value.ToString().ToLower())))
+                                    {
+                                        detalle.ShowDialog();
+                                        // The list is reloaded only when the details dialog closes
+                                        // with OK.
+                                        if (detalle.DialogResult == DialogResult.OK)
+                                            cargarArhivos();
+                                    }
                                 }
                                 catch (Exception ex6)
                                 {
@@ -559,22 +561,20 @@ namespace FirmaDigital.Views.FirmaDoc
                                 {
                                     Exception ex = ex4;
                                     CargaHide();
-                                    // These checks are not exclusive. After this message, the flow
-                                    // still falls into the final else unless the message is
-                                    // "#FIRMA_DUPLICADA", so the error is also logged and shown a
-                                    // second time.
+                                    // One message per error: only an error none of these checks
+                                    // knows is logged and shown as it is.
                                     if (ex.HResult == -2147024809)
                                     {
                                         MessageBox.Show("Esta firma ya está incluida en el documento", "Problemas con la firma", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                         cargarArhivos();
                                     }
-                                    if (ex.HResult == -2147467261)
+                                    else if (ex.HResult == -2147467261)
                                     {
                                         MessageBox.Show("Hubo un problema al incluir su firma en este documento, por favor inténtelo más tarde. Error: " + ex.HResult.ToString(), "Problemas con la firma", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     }
                                     // This sentinel is compared exactly and is case-sensitive, so
                                     // it must match the text thrown by the signing code.
-                                    if (ex.Message.Equals("#FIRMA_DUPLICADA"))
+                                    else if (ex.Message.Equals("#FIRMA_DUPLICADA"))
                                     {
                                         MessageBox.Show("El certificado con el que intenta firma ya está incluido en el documento. Se actualizó el panel de firma múltiple.", "Problemas con la firma", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                         cargarArhivos();

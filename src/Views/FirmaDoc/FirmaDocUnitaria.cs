@@ -50,7 +50,7 @@ namespace FirmaDigital.Views.FirmaDoc
         }
 
         /// <summary>
-        /// Each call creates a new dialog, and CargaHide hides only the most recent one. Show and
+        /// Each call creates a new dialog, and CargaHide closes only the most recent one. Show and
         /// hide calls need to be paired.
         /// </summary>
         public void CargaShow()
@@ -62,7 +62,7 @@ namespace FirmaDigital.Views.FirmaDoc
         {
             if (carga != null)
             {
-                carga.Hide();
+                carga.Close();
             }
         }
 
@@ -313,8 +313,14 @@ namespace FirmaDigital.Views.FirmaDoc
                         {
                             pdfReaderError = true;
                             pdfsReaderError.Add(pdf);
-                            DBWebApiClient DWEX = new DBWebApiClient();
-                            DWEX.EstatusAplicacion(1000, publicKey.Datos.Name, $"ERROR: {e1.Message} # {e1.HResult}", JsonConvert.SerializeObject(e1));
+                            // A failed status report is swallowed so the rest of the list still
+                            // loads.
+                            try
+                            {
+                                DBWebApiClient DWEX = new DBWebApiClient();
+                                DWEX.EstatusAplicacion(1000, publicKey.Datos.Name, $"ERROR: {e1.Message} # {e1.HResult}", JsonConvert.SerializeObject(e1));
+                            }
+                            catch (Exception) { }
                         }
                     }
                     gvFirmaUnitaria.AllowUserToAddRows = false;

@@ -88,8 +88,8 @@ namespace FirmaDigital.Views.Master
             // The MessageCheckBox dialog is shown modally, and only when the temp flag is false.
             if (!temp.MostarMensajeNuevoFlujo)
             {
-                MessageCheckBox f = new MessageCheckBox(nameFolder, nameFolderTemp, nameTempXml);
-                f.ShowDialog();
+                using (MessageCheckBox f = new MessageCheckBox(nameFolder, nameFolderTemp, nameTempXml))
+                    f.ShowDialog();
             }
         }
 
@@ -699,7 +699,7 @@ namespace FirmaDigital.Views.Master
         }
 
         /// <summary>
-        /// Each call creates a new dialog, and CargaHide hides only the most recent one, so calls
+        /// Each call creates a new dialog, and CargaHide closes only the most recent one, so calls
         /// must be paired one to one.
         /// </summary>
         public void CargaShow()
@@ -712,7 +712,7 @@ namespace FirmaDigital.Views.Master
         {
             if (carga != null)
             {
-                carga.Hide();
+                carga.Close();
             }
         }
 
@@ -728,19 +728,27 @@ namespace FirmaDigital.Views.Master
             }
 
             CargaShow();
-            gvMostrarUsuarios.Rows.Clear();
-            IList<Models.JsonConsult.FirmanteView> listUsuarios = WFirmaDoc.BuscarUsuarios(txtBuscarFirmante.Text);
-            foreach (Models.JsonConsult.FirmanteView u in listUsuarios)
+            try
             {
-                // The first grid row serves as a template. The code counts on that row existing
-                // even when no results have been added yet.
-                var row = (DataGridViewRow)gvMostrarUsuarios.Rows[0].Clone();
-                row.Cells[gvMostrarUsuarios.Columns["ColNombre"].Index].Value = u.Nombre;
-                row.Cells[gvMostrarUsuarios.Columns["colUserPrincipalName"].Index].Value = u.Usuario;
-                gvMostrarUsuarios.Rows.Add(row);
-                // The reset sits inside the loop, so the search text is kept when no matches come
-                // back.
-                txtBuscarFirmante.Text = string.Empty;
+                gvMostrarUsuarios.Rows.Clear();
+                IList<Models.JsonConsult.FirmanteView> listUsuarios = WFirmaDoc.BuscarUsuarios(txtBuscarFirmante.Text);
+                foreach (Models.JsonConsult.FirmanteView u in listUsuarios)
+                {
+                    // The first grid row serves as a template. The code counts on that row existing
+                    // even when no results have been added yet.
+                    var row = (DataGridViewRow)gvMostrarUsuarios.Rows[0].Clone();
+                    row.Cells[gvMostrarUsuarios.Columns["ColNombre"].Index].Value = u.Nombre;
+                    row.Cells[gvMostrarUsuarios.Columns["colUserPrincipalName"].Index].Value = u.Usuario;
+                    gvMostrarUsuarios.Rows.Add(row);
+                    // The reset sits inside the loop, so the search text is kept when no matches come
+                    // back.
+                    txtBuscarFirmante.Text = string.Empty;
+                }
+            }
+            catch (Exception ex)
+            {
+                CargaHide();
+                MessageBox.Show(ex.Message, "Problemas al iniciar la búsqueda", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             CargaHide();
             CargaHide();

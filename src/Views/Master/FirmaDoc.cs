@@ -70,7 +70,7 @@ namespace FirmaDigital.Views.Master
 
         public void CargaHide()
         {
-            if (carga != null) carga.Hide();
+            if (carga != null) carga.Close();
         }
 
         private void ActivarBtn(object btnSender)
