@@ -18,36 +18,29 @@ namespace FirmaDigital.Models
         public string Send<T>(string url, T objectRequest, string token, string method, int time)
         {
             string response = string.Empty;
-            try
+            var httpRequest = WebRequest.Create(url);
+            httpRequest.Method = method;
+            httpRequest.ContentType = "application/json;charset=utf-8";
+            httpRequest.Timeout = time;
+
+            // The bearer header is sent only when a token is given.
+            if (!string.IsNullOrEmpty(token))
+                httpRequest.Headers.Add("Authorization", "Bearer " + token);
+
+            string jsonObject = Newtonsoft.Json.JsonConvert.SerializeObject(objectRequest);
+
+            // The JSON body is written before GetResponse, because the request stream must be
+            // closed before the response can be read.
+            using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
             {
-                var httpRequest = WebRequest.Create(url);
-                httpRequest.Method = method;
-                httpRequest.ContentType = "application/json;charset=utf-8";
-                httpRequest.Timeout = time;
-
-                // The bearer header is sent only when a token is given.
-                if (!string.IsNullOrEmpty(token))
-                    httpRequest.Headers.Add("Authorization", "Bearer " + token);
-
-                string jsonObject = Newtonsoft.Json.JsonConvert.SerializeObject(objectRequest);
-
-                // The JSON body is written before GetResponse, because the request stream must be
-                // closed before the response can be read.
-                using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
-                {
-                    streamWriter.Write(jsonObject);
-                    streamWriter.Flush();
-                }
-
-                var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-                using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
-                {
-                    response = streamReader.ReadToEnd();
-                }
+                streamWriter.Write(jsonObject);
+                streamWriter.Flush();
             }
-            catch(Exception)
-            {                
-                throw;
+
+            var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
+            using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
+            {
+                response = streamReader.ReadToEnd();
             }
             
             return response;
@@ -60,32 +53,25 @@ namespace FirmaDigital.Models
         {
             string response = string.Empty;
             var httpRequest = WebRequest.Create(url);
-            try
+            httpRequest.Method = method;
+            httpRequest.ContentType = "application/json;charset=utf-8";
+            httpRequest.Timeout = 30000;
+
+            if (!string.IsNullOrEmpty(token))
+                httpRequest.Headers.Add("Authorization", "Bearer " + token);
+
+            string jsonObject = Newtonsoft.Json.JsonConvert.SerializeObject(objectRequest);
+
+            using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
             {
-                httpRequest.Method = method;
-                httpRequest.ContentType = "application/json;charset=utf-8";
-                httpRequest.Timeout = 30000;
-
-                if (!string.IsNullOrEmpty(token))
-                    httpRequest.Headers.Add("Authorization", "Bearer " + token);
-
-                string jsonObject = Newtonsoft.Json.JsonConvert.SerializeObject(objectRequest);
-
-                using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
-                {
-                    streamWriter.Write(jsonObject);
-                    streamWriter.Flush();
-                }
-
-                var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-                using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
-                {
-                    response = streamReader.ReadToEnd();
-                }
+                streamWriter.Write(jsonObject);
+                streamWriter.Flush();
             }
-            catch (Exception)
+
+            var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
+            using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
             {
-                throw;
+                response = streamReader.ReadToEnd();
             }
 
             return response;
