@@ -48,8 +48,8 @@ namespace FirmaDigital.Views.FirmaDoc
             // applies it again after each load.
             DataGridViewCellStyle dataGridViewCellStyle = new DataGridViewCellStyle();
             dataGridViewCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            dataGridViewCellStyle.BackColor = System.Drawing.Color.FromArgb(41, 126, 230);
-            dataGridViewCellStyle.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle.BackColor = System.Drawing.ColorTranslator.FromHtml(Resources.PaletaColor.Col1);
+            dataGridViewCellStyle.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             dataGridViewCellStyle.ForeColor = System.Drawing.Color.White;
             dataGridViewCellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -294,11 +294,10 @@ namespace FirmaDigital.Views.FirmaDoc
                         cargarArhivos();
                     }
                 }
-                catch (Exception ex3)
+                catch (Exception ex)
                 {
                     // Failures while opening the creation form are rewrapped as KeyException. The
                     // outer catch shows them under its own title.
-                    Exception ex = ex3;
                     if (ex.HResult == -2147221164)
                     {
                         throw new KeyException("Para visualizar archivos PDF es necesario instalar Adobe PDF Reader.");
@@ -306,10 +305,9 @@ namespace FirmaDigital.Views.FirmaDoc
                     throw new KeyException(ex.Message);
                 }
             }
-            catch (Exception ex4)
+            catch (Exception ex)
             {
-                Exception ex2 = ex4;
-                MessageBox.Show(ex2.Message, "Problemas al cargar el documento", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, "Problemas al cargar el documento", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -326,7 +324,7 @@ namespace FirmaDigital.Views.FirmaDoc
                 FirmanteDoc firmanteInfo = WFirmaDoc.GetFirmanteDocumentoCurp(publicKey.Datos.Curp, publicKey.Datos.Rfc);
                 // The badge counts documents where it is the signer's turn. It is set before the
                 // FirmanteInfo check, so it updates even when no rows are shown.
-                notificacion.Text = firmanteInfo.Documentos.Where((FirmaDocumento c) => c.EsTurno).ToList().Count.ToString();
+                notificacion.Text = firmanteInfo.Documentos.Where(c => c.EsTurno).ToList().Count.ToString();
                 // A null FirmanteInfo means no rows at all. The user gets a notice instead of an
                 // empty grid.
                 if (firmanteInfo.FirmanteInfo != null)
@@ -336,34 +334,34 @@ namespace FirmaDigital.Views.FirmaDoc
                         // Each row is cloned from Rows[0], which exists only because
                         // AllowUserToAddRows was switched on above. Without that placeholder row,
                         // an empty grid would throw here.
-                        DataGridViewRow gvDocumentos = (DataGridViewRow)gvFirmaMultiple.Rows[0].Clone();
-                        gvDocumentos.Cells[0].Value = "██";
-                        gvDocumentos.Cells[0].Style = nivel(doc.Nivel);
-                        gvDocumentos.Cells[0].ToolTipText = nivelString(doc.Nivel);
-                        gvDocumentos.Cells[1].Value = doc.Nombre;
-                        gvDocumentos.Cells[2].Value = doc.NombreTipoFirma;
+                        DataGridViewRow fila = (DataGridViewRow)gvFirmaMultiple.Rows[0].Clone();
+                        fila.Cells[0].Value = "██";
+                        fila.Cells[0].Style = nivel(doc.Nivel);
+                        fila.Cells[0].ToolTipText = nivelString(doc.Nivel);
+                        fila.Cells[1].Value = doc.Nombre;
+                        fila.Cells[2].Value = doc.NombreTipoFirma;
                         // Shows signatures captured over total signers, e.g. 2 of 5 gives "2/5
                         // firmantes".
-                        gvDocumentos.Cells[3].Value = doc.ConteoFirmas.ToString() + "/" + doc.ConteoFirmantes.ToString() + " firmantes";
-                        gvDocumentos.Cells[4].Value = doc.Creador;
+                        fila.Cells[3].Value = doc.ConteoFirmas.ToString() + "/" + doc.ConteoFirmantes.ToString() + " firmantes";
+                        fila.Cells[4].Value = doc.Creador;
                         // "h" and "tt" give a 12-hour clock with the current culture's AM/PM
                         // designator.
-                        gvDocumentos.Cells[5].Value = doc.FechaUltimoMovimiento.ToString("dd/MM/yyyy h:mm:ss tt");
-                        gvDocumentos.Cells[6].Value = Status.ver_24px;
-                        gvDocumentos.Cells[6].ToolTipText = "Ver los detalles del documento";
-                        gvDocumentos.Cells[7].Value = turnoString(doc.TurnoFirmante);
-                        gvDocumentos.Cells[7].Style = turnoStyle(doc.TurnoFirmante);
-                        ((DataGridViewDisableButtonCell)gvDocumentos.Cells[8]).Enabled = doc.EsTurno;
-                        gvDocumentos.Cells[8].ToolTipText = doc.TurnoString;
-                        gvDocumentos.Cells[9].Value = doc.IdDocumento;
-                        gvDocumentos.Cells[10].Value = firmanteInfo.FirmanteInfo.UserPrincipalName;
-                        gvDocumentos.Cells[11].Value = doc.DisplayName;
-                        gvDocumentos.Cells[12].Value = doc.TurnoString;
-                        gvDocumentos.Cells[13].Value = doc.Orden;
-                        gvDocumentos.Cells[14].Value = doc.Formato;
-                        gvDocumentos.Cells[15].Value = doc.IdEstatusDoc;
-                        gvDocumentos.Cells[16].Value = firmanteInfo.FirmanteInfo.EmployeeId;
-                        gvFirmaMultiple.Rows.Add(gvDocumentos);
+                        fila.Cells[5].Value = doc.FechaUltimoMovimiento.ToString("dd/MM/yyyy h:mm:ss tt");
+                        fila.Cells[6].Value = Status.ver_24px;
+                        fila.Cells[6].ToolTipText = "Ver los detalles del documento";
+                        fila.Cells[7].Value = turnoString(doc.TurnoFirmante);
+                        fila.Cells[7].Style = turnoStyle(doc.TurnoFirmante);
+                        ((DataGridViewDisableButtonCell)fila.Cells[8]).Enabled = doc.EsTurno;
+                        fila.Cells[8].ToolTipText = doc.TurnoString;
+                        fila.Cells[9].Value = doc.IdDocumento;
+                        fila.Cells[10].Value = firmanteInfo.FirmanteInfo.UserPrincipalName;
+                        fila.Cells[11].Value = doc.DisplayName;
+                        fila.Cells[12].Value = doc.TurnoString;
+                        fila.Cells[13].Value = doc.Orden;
+                        fila.Cells[14].Value = doc.Formato;
+                        fila.Cells[15].Value = doc.IdEstatusDoc;
+                        fila.Cells[16].Value = firmanteInfo.FirmanteInfo.EmployeeId;
+                        gvFirmaMultiple.Rows.Add(fila);
                     }
                 }
                 else
@@ -371,9 +369,8 @@ namespace FirmaDigital.Views.FirmaDoc
                     MessageBox.Show("Aun no tiene documentos relacionados para firmar.", "Problemas con la firma", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                Exception ex = ex2;
                 MessageBox.Show(ex.Message, "Problemas con la firma", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             // Runs whether or not loading failed, so the placeholder row never stays visible. The
@@ -381,8 +378,8 @@ namespace FirmaDigital.Views.FirmaDoc
             gvFirmaMultiple.AllowUserToAddRows = false;
             DataGridViewCellStyle dataGridViewCellStyle = new DataGridViewCellStyle();
             dataGridViewCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            dataGridViewCellStyle.BackColor = System.Drawing.Color.FromArgb(41, 126, 230);
-            dataGridViewCellStyle.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle.BackColor = System.Drawing.ColorTranslator.FromHtml(Resources.PaletaColor.Col1);
+            dataGridViewCellStyle.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             dataGridViewCellStyle.ForeColor = System.Drawing.Color.White;
             dataGridViewCellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -412,12 +409,12 @@ namespace FirmaDigital.Views.FirmaDoc
                 // The file name comes from the server's document name plus its format. The
                 // colNombre and colDetalle branches check it with EstaDentroDe before use, and the
                 // colFirmar branch does not use it.
-                string tempPdfNura = System.IO.Path.Combine(directorioRaiz, gvFirmaMultiple.Rows[indiceFila].Cells["colNombre"].Value.ToString() + "." + gvFirmaMultiple.Rows[indiceFila].Cells["colFormato"].Value.ToString());
+                string rutaPdfTemporal = System.IO.Path.Combine(directorioRaiz, gvFirmaMultiple.Rows[indiceFila].Cells["colNombre"].Value.ToString() + "." + gvFirmaMultiple.Rows[indiceFila].Cells["colFormato"].Value.ToString());
                 switch (gvFirmaMultiple.Columns[indiceColumna].Name)
                 {
                     case "colNombre":
                         {
-                            if (!EstaDentroDe(tempPdfNura, directorioRaiz))
+                            if (!EstaDentroDe(rutaPdfTemporal, directorioRaiz))
                             {
                                 throw new KeyException("El nombre del documento no es válido.");
                             }
@@ -426,40 +423,39 @@ namespace FirmaDigital.Views.FirmaDoc
                             DocFileConsultaJson responseFile = WFirmaDoc.GetDocumentoDisponible((int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value);
                             // Any earlier copy with the same name is removed even when the
                             // document turns out to be revoked and nothing is written.
-                            if (System.IO.File.Exists(tempPdfNura))
+                            if (System.IO.File.Exists(rutaPdfTemporal))
                             {
-                                System.IO.File.Delete(tempPdfNura);
+                                System.IO.File.Delete(rutaPdfTemporal);
                             }
                             // Status 1002 is shown as revoked: nothing is written and only a
                             // message appears.
                             if ((int)gvFirmaMultiple.Rows[indiceFila].Cells["ColIdEstatusDoc"].Value != 1002)
                             {
-                                System.IO.File.WriteAllBytes(tempPdfNura, responseFile.Archivo);
+                                System.IO.File.WriteAllBytes(rutaPdfTemporal, responseFile.Archivo);
                                 try
                                 {
-                                    using (VisualizarPDF visualizador = new VisualizarPDF(gvFirmaMultiple.Rows[indiceFila].Cells["colNombre"].Value.ToString(), tempPdfNura, true))
+                                    using (VisualizarPDF visualizador = new VisualizarPDF(gvFirmaMultiple.Rows[indiceFila].Cells["colNombre"].Value.ToString(), rutaPdfTemporal, true))
                                         visualizador.ShowDialog();
                                 }
-                                catch (Exception ex5)
+                                catch (Exception ex)
                                 {
-                                    Exception ex2 = ex5;
                                     // This HResult is reported as the PDF viewer not being
                                     // installed. Any other failure is rewrapped with its own
                                     // message for the outer handler.
-                                    if (ex2.HResult == -2147221164)
+                                    if (ex.HResult == -2147221164)
                                     {
                                         throw new KeyException("Para visualizar archivos PDF es necesario instalar Adobe PDF Reader.");
                                     }
-                                    throw new KeyException(ex2.Message);
+                                    throw new KeyException(ex.Message);
                                 }
                                 // Cleanup failures are swallowed here. In the colDetalle branch
                                 // the same delete is not wrapped, so a failure there reaches the
                                 // outer handler.
                                 try
                                 {
-                                    if (System.IO.File.Exists(tempPdfNura))
+                                    if (System.IO.File.Exists(rutaPdfTemporal))
                                     {
-                                        System.IO.File.Delete(tempPdfNura);
+                                        System.IO.File.Delete(rutaPdfTemporal);
                                     }
                                 }
                                 catch
@@ -474,23 +470,23 @@ namespace FirmaDigital.Views.FirmaDoc
                         }
                     case "colDetalle":
                         {
-                            if (!EstaDentroDe(tempPdfNura, directorioRaiz))
+                            if (!EstaDentroDe(rutaPdfTemporal, directorioRaiz))
                             {
                                 throw new KeyException("El nombre del documento no es válido.");
                             }
-                            DocFileConsultaJson responseFile2 = WFirmaDoc.GetDocumentoDisponible((int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value);
-                            if (System.IO.File.Exists(tempPdfNura))
+                            DocFileConsultaJson responseFile = WFirmaDoc.GetDocumentoDisponible((int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value);
+                            if (System.IO.File.Exists(rutaPdfTemporal))
                             {
-                                System.IO.File.Delete(tempPdfNura);
+                                System.IO.File.Delete(rutaPdfTemporal);
                             }
                             if ((int)gvFirmaMultiple.Rows[indiceFila].Cells["ColIdEstatusDoc"].Value != 1002)
                             {
-                                System.IO.File.WriteAllBytes(tempPdfNura, responseFile2.Archivo);
+                                System.IO.File.WriteAllBytes(rutaPdfTemporal, responseFile.Archivo);
                                 try
                                 {
                                     // The last argument is true when the row's display name equals
                                     // the creator, compared after ToLower.
-                                    using (DetallesFirma detalle = new DetallesFirma(tempPdfNura, (int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value, (int)gvFirmaMultiple.Rows[indiceFila].Cells["ColEmployeeId"].Value, gvFirmaMultiple.Rows[indiceFila].Cells["colDisplay"].Value.ToString().ToLower().Equals(gvFirmaMultiple.Rows[indiceFila].Cells["colCreador"].Value.ToString().ToLower())))
+                                    using (DetallesFirma detalle = new DetallesFirma(rutaPdfTemporal, (int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value, (int)gvFirmaMultiple.Rows[indiceFila].Cells["ColEmployeeId"].Value, gvFirmaMultiple.Rows[indiceFila].Cells["colDisplay"].Value.ToString().ToLower().Equals(gvFirmaMultiple.Rows[indiceFila].Cells["colCreador"].Value.ToString().ToLower())))
                                     {
                                         detalle.ShowDialog();
                                         // The list is reloaded only when the details dialog closes
@@ -499,18 +495,17 @@ namespace FirmaDigital.Views.FirmaDoc
                                             cargarArhivos();
                                     }
                                 }
-                                catch (Exception ex6)
+                                catch (Exception ex)
                                 {
-                                    Exception ex3 = ex6;
-                                    if (ex3.HResult == -2147221164)
+                                    if (ex.HResult == -2147221164)
                                     {
                                         throw new KeyException("Para visualizar archivos PDF es necesario instalar Adobe PDF Reader.");
                                     }
-                                    throw new KeyException(ex3.Message);
+                                    throw new KeyException(ex.Message);
                                 }
-                                if (System.IO.File.Exists(tempPdfNura))
+                                if (System.IO.File.Exists(rutaPdfTemporal))
                                 {
-                                    System.IO.File.Delete(tempPdfNura);
+                                    System.IO.File.Delete(rutaPdfTemporal);
                                 }
                             }
                             else
@@ -531,7 +526,7 @@ namespace FirmaDigital.Views.FirmaDoc
                             DialogResult result = dialogo.ShowDialog();
                             // Cancel or an empty password stops the signing before any file is
                             // read.
-                            bool startFirma = ((result == DialogResult.Cancel) ? false : (!string.IsNullOrEmpty(dialogo.Respuesta)));
+                            bool startFirma = result != DialogResult.Cancel && !string.IsNullOrEmpty(dialogo.Respuesta);
                             if (!startFirma)
                             {
                                 MessageBox.Show("La contraseña de la llave privada no fue capturada correctamente. Por favor inténtelo nuevamente. ", "Problemas con la firma", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -545,21 +540,19 @@ namespace FirmaDigital.Views.FirmaDoc
                                 try
                                 {
                                     CargaShow();
-                                    string directorioRaiz2 = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), nameFolder);
-                                    System.IO.Directory.CreateDirectory(directorioRaiz2);
+                                    System.IO.Directory.CreateDirectory(directorioRaiz);
                                     // GenerarFirma receives the directory with a trailing
                                     // backslash.
-                                    string tempPdfNura2 = directorioRaiz2 + "\\";
-                                    firmaController.GenerarFirma((int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value, new FirmanteOrden(gvFirmaMultiple.Rows[indiceFila].Cells["colUser"].Value.ToString(), (int)gvFirmaMultiple.Rows[indiceFila].Cells["colOrden"].Value), tempPdfNura2, variables.Certificado, variables.ClavePrivada, dialogo.Respuesta);
+                                    string directorioFirma = directorioRaiz + "\\";
+                                    firmaController.GenerarFirma((int)gvFirmaMultiple.Rows[indiceFila].Cells["colIdDocumento"].Value, new FirmanteOrden(gvFirmaMultiple.Rows[indiceFila].Cells["colUser"].Value.ToString(), (int)gvFirmaMultiple.Rows[indiceFila].Cells["colOrden"].Value), directorioFirma, variables.Certificado, variables.ClavePrivada, dialogo.Respuesta);
                                     // The list is reloaded while the loading dialog is still
                                     // shown. The success message appears only after it is hidden.
                                     cargarArhivos();
                                     CargaHide();
                                     MessageBox.Show("El documento se firmó correctamente.", "Resultado al firmar", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 }
-                                catch (Exception ex4)
+                                catch (Exception ex)
                                 {
-                                    Exception ex = ex4;
                                     CargaHide();
                                     // One message per error: only an error none of these checks
                                     // knows is logged and shown as it is.
@@ -618,10 +611,9 @@ namespace FirmaDigital.Views.FirmaDoc
                         }
                 }
             }
-            catch (Exception ex7)
+            catch (Exception ex)
             {
-                Exception ex6 = ex7;
-                MessageBox.Show(ex6.Message, "Error al cargar el documento", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, "Error al cargar el documento", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }
