@@ -157,15 +157,15 @@ namespace FirmaDigital.Views.FirmaDoc
             }
             catch (Exception ex)
             {
-                String RFC = String.Empty;
+                String nombreCertificado = String.Empty;
                 if (File.Exists(var.Certificado))
                 {
-                    // Reading the certificate name is best effort. A failure here leaves RFC empty
+                    // Reading the certificate name is best effort. A failure here leaves it empty
                     // rather than hiding the original signing error.
                     try
                     {
                         PublicKey publicKey = new PublicKey(var.Certificado);
-                        RFC = publicKey.Datos.Name;
+                        nombreCertificado = publicKey.Datos.Name;
                     }
                     catch (Exception) { }
                 }
@@ -177,7 +177,7 @@ namespace FirmaDigital.Views.FirmaDoc
                     // Exception messages may use the form "message|title". For "Llave
                     // inválida|Error de llave" the title sent and shown is "Error de llave", and
                     // the body is "Llave inválida". Without a '|', a generic title is used.
-                    DWac.EstatusAplicacion(1002, RFC, $"ERROR: {(ex.Message.Contains("|") ? ex.Message.Split('|')[1] : "Problemas al firmar el documento")}", JsonConvert.SerializeObject(ex));
+                    DWac.EstatusAplicacion(1002, nombreCertificado, $"ERROR: {(ex.Message.Contains("|") ? ex.Message.Split('|')[1] : "Problemas al firmar el documento")}", JsonConvert.SerializeObject(ex));
                 }
                 catch (Exception) { }
 
@@ -327,15 +327,15 @@ namespace FirmaDigital.Views.FirmaDoc
 
                     // The header style is set again on every load: bold 12 pt instead of the
                     // designer's 11.25 pt.
-                    DataGridViewCellStyle dataGridViewCellStyle5 = new DataGridViewCellStyle();
-                    dataGridViewCellStyle5.Alignment = DataGridViewContentAlignment.MiddleLeft;
-                    dataGridViewCellStyle5.BackColor = Color.FromArgb(41, 126, 230);
-                    dataGridViewCellStyle5.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
-                    dataGridViewCellStyle5.ForeColor = Color.White;
-                    dataGridViewCellStyle5.SelectionBackColor = SystemColors.Highlight;
-                    dataGridViewCellStyle5.SelectionForeColor = SystemColors.HighlightText;
-                    dataGridViewCellStyle5.WrapMode = DataGridViewTriState.True;
-                    this.gvFirmaUnitaria.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle5;
+                    DataGridViewCellStyle dataGridViewCellStyle = new DataGridViewCellStyle();
+                    dataGridViewCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                    dataGridViewCellStyle.BackColor = ColorTranslator.FromHtml(Resources.PaletaColor.Col1);
+                    dataGridViewCellStyle.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Point, 0);
+                    dataGridViewCellStyle.ForeColor = Color.White;
+                    dataGridViewCellStyle.SelectionBackColor = SystemColors.Highlight;
+                    dataGridViewCellStyle.SelectionForeColor = SystemColors.HighlightText;
+                    dataGridViewCellStyle.WrapMode = DataGridViewTriState.True;
+                    this.gvFirmaUnitaria.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle;
 
                     // Removals happen after the loop because removing from VarSession.pdfTemporals
                     // while enumerating it with foreach would throw.

@@ -93,7 +93,7 @@ namespace FirmaDigital.Views.Master
                 if (btnMenu.GetType() == typeof(Button))
                 {
                     var menu = (Button)btnMenu;
-                    menu.BackColor = Color.FromArgb(16, 48, 88);
+                    menu.BackColor = ColorTranslator.FromHtml(Resources.PaletaColor.Principal);
                     menu.ForeColor = Color.Gainsboro;
                     menu.Font = new Font("Arial", 12.5F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 }
