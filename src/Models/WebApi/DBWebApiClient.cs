@@ -101,15 +101,15 @@ namespace FirmaDigital.Models.WebApi
             string respuestaServidor = db.Send(url + "firmante", firmante, VarSession.TokenDB, "POST");
             // An error status that the server sends back as text is turned into an exception by
             // mapearRespuestaServidor.
-            return mapearRespuestaServidor<FirmanteView >(respuestaServidor, "obtener firmante");
+            return mapearRespuestaServidor<FirmanteView>(respuestaServidor, "obtener firmante");
         }
 
-        public FirmaDigital.Models.JsonConsult.fir.Firmante GetFirmante(FirmanteJson json)
+        public Firmante GetFirmante(FirmanteJson json)
         {
             if (IdAppSettings.developerMode)
             {
                 PublicKey k = getInfoCer();
-                return new FirmaDigital.Models.JsonConsult.fir.Firmante
+                return new Firmante
                 {
                     EmployeeNumber = k.Datos.Curp,
                     DisplayName = k.Datos.Name,
@@ -119,7 +119,7 @@ namespace FirmaDigital.Models.WebApi
             // In developer mode this returns the local certificate holder, so every user counts as
             // a signer.
             string respuestaServidor = db.Send(url + "firmante/EsFirmante", json, VarSession.TokenDB, "POST");
-            return mapearRespuestaServidor<FirmaDigital.Models.JsonConsult.fir.Firmante>(respuestaServidor, "obtener si es firmante");
+            return mapearRespuestaServidor<Firmante>(respuestaServidor, "obtener si es firmante");
 
         }
 
@@ -127,9 +127,9 @@ namespace FirmaDigital.Models.WebApi
         /// Stores the certificate validity window for the employee. The dates are sent exactly as
         /// given.
         /// </summary>
-        public FirmaDigital.Models.JsonConsult.fir.Firmante SaveCerFirmante(int employeeId, DateTime incio, DateTime fin)
+        public Firmante SaveCerFirmante(int employeeId, DateTime incio, DateTime fin)
         {
-            var f = new JsonConsult.fir.FirmanteJson
+            var f = new FirmanteJson
             {
                 EmployeeId = employeeId,
                 InicioCer = incio,
@@ -137,13 +137,13 @@ namespace FirmaDigital.Models.WebApi
             };
 
             string respuestaServidor = db.Send(url + "firmante/ActualizaCer", f, VarSession.TokenDB, "POST");
-            return mapearRespuestaServidor<FirmaDigital.Models.JsonConsult.fir.Firmante>(respuestaServidor, "actualizar el certificado");
+            return mapearRespuestaServidor<Firmante>(respuestaServidor, "actualizar el certificado");
         }
 
-        public FirmaDigital.Models.JsonConsult.fir.Firmante NewFirmante(FirmaDigital.Models.JsonConsult.fir.Firmante json)
+        public Firmante NewFirmante(Firmante json)
         {
             string respuestaServidor = db.Send(url + "firmante", json, VarSession.TokenDB, "POST");
-            return mapearRespuestaServidor<FirmaDigital.Models.JsonConsult.fir.Firmante>(respuestaServidor, "crear nuevo firmante");
+            return mapearRespuestaServidor<Firmante>(respuestaServidor, "crear nuevo firmante");
         }
 
         /// <summary>
@@ -336,7 +336,7 @@ namespace FirmaDigital.Models.WebApi
             if (IdAppSettings.developerMode)
             {
                 PublicKey k = getInfoCer();
-                FirmaDigital.Models.JsonConsult.fir.Firmante firmante = new FirmaDigital.Models.JsonConsult.fir.Firmante
+                Firmante firmante = new Firmante
                 {
                     EmployeeNumber = k.Datos.Curp,
                     DisplayName = k.Datos.Name,

@@ -35,8 +35,6 @@ namespace FirmaDigital.Models.llave
                 // A wrong password on this path surfaces as InvalidCipherTextException and gets
                 // the message ending in '*'. Every other exception goes to the manual decoder.
                 AsymmetricKeyParameter dks = PrivateKeyFactory.DecryptKey(password.ToCharArray(), llave);
-                MemoryStream mem1 = new MemoryStream();
-                TextWriter stm1 = new StreamWriter(mem1);
                 StringWriter sub = new StringWriter();
                 // Writing the key to PEM and reading it back yields a key pair. If the key is not
                 // RSA CRT, the cast fails and the fallback runs.
@@ -138,7 +136,6 @@ namespace FirmaDigital.Models.llave
 
             // --------- Set up stream to decode the asn.1 encoded RSA private key ------
             MemoryStream mem1 = new MemoryStream(keyblob);
-            int lengthStrem = (int)mem1.Length;
             BinaryReader binr = new BinaryReader(mem1);    //wrap Memory Stream with BinaryReader for easy reading
             byte bytetmp = 0;
             ushort twobytetmp = 0;

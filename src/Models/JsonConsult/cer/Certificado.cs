@@ -17,9 +17,9 @@ namespace FirmaDigital.Models.JsonConsult.cer
         /// The name is spelled this way and has to match the serialized field.
         /// </summary>
         public DateTime VigeniciaFin { get; set; }
-        public Nullable<Int32> Hash { get; set; }
+        public int? Hash { get; set; }
         public string NumSerie { get; set; }
-        public Nullable<Int32> IdDesdeCertificadoEmitido { get; set; }
+        public int? IdDesdeCertificadoEmitido { get; set; }
         public string Institucion { get; set; }
         public int IdTipoTitularCertificado { get; set; }
         public string RFCTitular { get; set; }

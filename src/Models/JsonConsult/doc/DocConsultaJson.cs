@@ -7,7 +7,7 @@ namespace FirmaDigital.Models.JsonConsult.doc
     /// </summary>
     internal class DocConsultaJson
     {
-        public Nullable<Int32> IdDocumento { get; set; }
+        public int? IdDocumento { get; set; }
         public bool Estatus { get; set; }
         public DateTime Bloqueo { get; set; }
     }
