@@ -87,8 +87,8 @@ namespace FirmaDigital.Views.FirmaDoc
                 {
                     // The text box changes only if verificarCer does not throw, so a rejected file
                     // keeps the earlier path.
-                    firmaController.verificarCer(oFileCer.FileName.ToString());
-                    this.txtCertificado.Text = oFileCer.FileName.ToString();
+                    firmaController.verificarCer(oFileCer.FileName);
+                    this.txtCertificado.Text = oFileCer.FileName;
                 }
                 catch (Exception ex)
                 {
@@ -101,7 +101,7 @@ namespace FirmaDigital.Views.FirmaDoc
         {
             if (oFileKey.ShowDialog() == DialogResult.OK)
             {
-                this.txtKey.Text = oFileKey.FileName.ToString();
+                this.txtKey.Text = oFileKey.FileName;
             }
         }
 

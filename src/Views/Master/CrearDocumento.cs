@@ -751,7 +751,6 @@ namespace FirmaDigital.Views.Master
                 MessageBox.Show(ex.Message, "Problemas al iniciar la búsqueda", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             CargaHide();
-            CargaHide();
         }
 
         private void gvMostrarUsuarios_CellContentClick(object sender, DataGridViewCellEventArgs e)

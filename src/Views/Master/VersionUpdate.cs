@@ -37,7 +37,7 @@ namespace FirmaDigital.Views.Master
                 var wc = new WebClient();
                 string configJson = wc.DownloadString(urlConfigMsi);
                 AppConfigJson configApp = JsonConvert.DeserializeObject<AppConfigJson>(configJson);
-                var productVersion = Application.ProductVersion.ToString();
+                var productVersion = Application.ProductVersion;
                 lblVersionInstalada.Text = productVersion; 
                 lblVersionActual.Text = configApp.Version;
                 if (new Version(configApp.Version) > new Version(productVersion))
@@ -70,8 +70,7 @@ namespace FirmaDigital.Views.Master
         //ejecuto el update
         private void initScript(string rutaDescarga, string nombreArchivo)
         {
-            var updateBat = Path.Combine(rutaDescarga, "update.bat");
-            var ruta = updateBat;
+            var ruta = Path.Combine(rutaDescarga, "update.bat");
             var contenido = "@echo off\r\nTaskkill /f /im Firmadoc.exe\r\n:exit\r\nmsiexec.exe /i \"{0}\" /norestart\r\ndel \"{0}\"\r\ncd \"{1}\"\r\nstart Firmadoc.exe";
             File.WriteAllText(ruta, string.Format(contenido, Path.Combine(rutaDescarga, nombreArchivo), Application.StartupPath));
             var process = new Process();
