@@ -576,13 +576,13 @@ namespace FirmaDigital.Views.FirmaDoc
                                     {
                                         // The certificate name is only a label for the log. If it
                                         // cannot be read, an empty string is logged instead.
-                                        string cer_type = string.Empty;
+                                        string certificadoName = string.Empty;
                                         if (System.IO.File.Exists(variables.Certificado))
                                         {
                                             try
                                             {
                                                 PublicKey publicKeyTemp = new PublicKey(variables.Certificado);
-                                                cer_type = publicKeyTemp.Datos.Name;
+                                                certificadoName = publicKeyTemp.Datos.Name;
                                             }
                                             catch
                                             {
@@ -593,7 +593,7 @@ namespace FirmaDigital.Views.FirmaDoc
                                         try
                                         {
                                             DBWebApiClient loggerSQL = new DBWebApiClient();
-                                            loggerSQL.EstatusAplicacion(1000, cer_type, "ERROR: " + ex.Message + " # " + ex.HResult.ToString(), JsonConvert.SerializeObject(ex));
+                                            loggerSQL.EstatusAplicacion(1000, certificadoName, "ERROR: " + ex.Message + " # " + ex.HResult.ToString(), JsonConvert.SerializeObject(ex));
                                         }
                                         catch
                                         {

@@ -157,7 +157,7 @@ namespace FirmaDigital.Views.FirmaDoc
             }
             catch (Exception ex)
             {
-                String nombreCertificado = String.Empty;
+                String certificadoName = String.Empty;
                 if (File.Exists(var.Certificado))
                 {
                     // Reading the certificate name is best effort. A failure here leaves it empty
@@ -165,7 +165,7 @@ namespace FirmaDigital.Views.FirmaDoc
                     try
                     {
                         PublicKey publicKey = new PublicKey(var.Certificado);
-                        nombreCertificado = publicKey.Datos.Name;
+                        certificadoName = publicKey.Datos.Name;
                     }
                     catch (Exception) { }
                 }
@@ -177,7 +177,7 @@ namespace FirmaDigital.Views.FirmaDoc
                     // Exception messages may use the form "message|title". For "Llave
                     // inválida|Error de llave" the title sent and shown is "Error de llave", and
                     // the body is "Llave inválida". Without a '|', a generic title is used.
-                    DWac.EstatusAplicacion(1002, nombreCertificado, $"ERROR: {(ex.Message.Contains("|") ? ex.Message.Split('|')[1] : "Problemas al firmar el documento")}", JsonConvert.SerializeObject(ex));
+                    DWac.EstatusAplicacion(1002, certificadoName, $"ERROR: {(ex.Message.Contains("|") ? ex.Message.Split('|')[1] : "Problemas al firmar el documento")}", JsonConvert.SerializeObject(ex));
                 }
                 catch (Exception) { }
 
