@@ -51,30 +51,7 @@ namespace FirmaDigital.Models
         /// </summary>
         public string Send<T>(string url, T objectRequest, string token, string method)
         {
-            string response = string.Empty;
-            var httpRequest = WebRequest.Create(url);
-            httpRequest.Method = method;
-            httpRequest.ContentType = "application/json;charset=utf-8";
-            httpRequest.Timeout = 30000;
-
-            if (!string.IsNullOrEmpty(token))
-                httpRequest.Headers.Add("Authorization", "Bearer " + token);
-
-            string jsonObject = Newtonsoft.Json.JsonConvert.SerializeObject(objectRequest);
-
-            using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
-            {
-                streamWriter.Write(jsonObject);
-                streamWriter.Flush();
-            }
-
-            var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-            using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
-            {
-                response = streamReader.ReadToEnd();
-            }
-
-            return response;
+            return Send(url, objectRequest, token, method, 30000);
         }
 
         /// <summary>
